@@ -1,0 +1,29 @@
+using System;
+using System.Windows.Forms;
+
+namespace TrackerConnector
+{
+    static class Program
+    {
+        /// <summary>
+        /// 应用程序的主入口点。
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            System.Threading.Mutex mutex = new System.Threading.Mutex(false, "TrackerConnector");
+            bool flag = !mutex.WaitOne(0, false);
+            if (!flag)
+            {
+                Application.EnableVisualStyles();
+                Application.SetCompatibleTextRenderingDefault(false);
+                Application.Run(new FormNotifications());
+            }
+            else
+            {
+                MessageBox.Show("应用程序已经启动！");
+            }
+                
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace TrackerConnector
+{
+    public delegate void ClientEventHandler(object sender, ClientEventArgs e);
+}
