@@ -449,6 +449,7 @@ namespace TrackerConnector
         private void toolStripButtonCaptureFullWindow_Click(object sender, EventArgs e)
         {
             this.Hide();
+            Application.DoEvents();
             Thread.Sleep(800);
             Bitmap bmp = Window.GetBitmapFromScreen(0, 0,
                 Screen.PrimaryScreen.Bounds.Width,

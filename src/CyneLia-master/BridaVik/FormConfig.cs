@@ -323,7 +323,7 @@ namespace TrackerConnector
                 conn = new connector();
                 conn.Url = txtUrl.Text.Trim() + Client.ConnectorFile;
 
-                string result = conn.HelloWorld(Enc.EncryptDES(txtLoginName.Text.Trim(), "YOUR_KEY"), Enc.EncryptDES(txtPassword.Text.Trim(), "YOUR_KEY"));
+                string result = conn.HelloWorld(Enc.EncryptDES(txtLoginName.Text.Trim(), "abcdefgh"), Enc.EncryptDES(txtPassword.Text.Trim(), "abcdefgh"));
                 if (result != "YES")
                 {
                     MessageBox.Show("账号或密码不正确！");

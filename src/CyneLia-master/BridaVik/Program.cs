@@ -17,7 +17,7 @@ namespace TrackerConnector
             {
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
-                Application.Run(new FormNotifications());
+                Application.Run(new FormMain());
             }
             else
             {

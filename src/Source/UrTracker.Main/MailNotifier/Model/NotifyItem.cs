@@ -1,7 +1,5 @@
 using System;
 
-using TrackerConnector.DataAccess;
-
 namespace TrackerConnector
 {
     class NotifyItem
