@@ -66,6 +66,11 @@ namespace TrackerConnector
                 }
             }
 
+            if (_config.OpenMyIssue)
+            {
+                this.等待我处理的事务ToolStripMenuItem_Click(this, EventArgs.Empty);
+            }
+
             _client.ClientStatusChanged += new ClientEventHandler(this.OnClientStatusChanged);
             _client.NewNotifyEvent += new ClientEventHandler(this.OnClientNewNotify);
             _client.MyIssueRefreshEvent += new ClientEventHandler(this.OnClientMyIssueChanged);
@@ -408,7 +413,10 @@ namespace TrackerConnector
                 Type t = typeof(NotifyIcon);
                 System.Reflection.MethodInfo mi = t.GetMethod("ShowContextMenu",
                     System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-                mi.Invoke(notifyIcon1, null);
+                if (mi != null)
+                {
+                    mi.Invoke(notifyIcon1, null);
+                }
             }
         }
 
@@ -659,9 +667,9 @@ namespace TrackerConnector
                     ltb = (ListViewItem)b;
 
                     if (bAscending)
-                        return string.Compare(lta.SubItems[columnNum].ToString(), ltb.SubItems[columnNum].ToString());
+                        return string.Compare(lta.SubItems[columnNum].Text, ltb.SubItems[columnNum].Text);
                     else
-                        return -1 * string.Compare(lta.SubItems[columnNum].ToString(), ltb.SubItems[columnNum].ToString());
+                        return -1 * string.Compare(lta.SubItems[columnNum].Text, ltb.SubItems[columnNum].Text);
 
                 }
                 catch (Exception)
@@ -673,6 +681,19 @@ namespace TrackerConnector
 
         private void listViewMyIssues_ColumnClick(object sender, ColumnClickEventArgs e)
         {
+            // 每列一个排序器，再次点击同一列时反向排序
+            ColumnSort columnSort = listViewMyIssues.Columns[e.Column].Tag as ColumnSort;
+            if (columnSort == null)
+            {
+                columnSort = new ColumnSort(e.Column);
+                listViewMyIssues.Columns[e.Column].Tag = columnSort;
+            }
+            else if (listViewMyIssues.ListViewItemSorter == columnSort)
+            {
+                columnSort.bAscending = !columnSort.bAscending;
+            }
+            listViewMyIssues.ListViewItemSorter = columnSort;
+            listViewMyIssues.Sort();
         }
 
         private void PlaySound()

@@ -358,6 +358,7 @@ namespace TrackerConnector
             if (e.Button == MouseButtons.Left)
             {
                 Refresh();
+                Application.DoEvents();
                 cutBmp = Window.GetBitmapFromScreen(0, 0, moveRect.Width, moveRect.Height, Handle,
                     moveRect.Left, moveRect.Top);
                 DialogResult = DialogResult.OK;
