@@ -90,7 +90,7 @@ namespace TrackerConnector
             this.MinimizeBox = false;
             this.Name = "AboutBox";
             this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "关于 CyneLia桌面助手";
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -338,8 +338,8 @@ namespace TrackerConnector
         /// </summary>
         private void HideWindow()
         {
-            Hide();
             ShowInTaskbar = false;
+            Hide();
 
             notifyIcon1.ShowBalloonTip(300, "CyneLia桌面助手", "主窗口已隐藏，双击本图标打开。", ToolTipIcon.Info);
         }
