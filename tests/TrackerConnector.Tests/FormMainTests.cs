@@ -17,7 +17,7 @@ namespace TrackerConnector.Tests
             config.OpenMyIssue = openMyIssue;
             config.Save();
             FormMain form = new FormMain();
-            form.Show();
+            Ui.WithoutDialog(form.Show);
             Ui.PumpUntil(() => Ui.Field<ToolStripStatusLabel>(form, "statusLabel1").Text.Contains("更新成功"));
             return form;
         }
@@ -96,7 +96,7 @@ namespace TrackerConnector.Tests
                 ListView issues = Ui.Field<ListView>(form, "listViewMyIssues");
                 ListView notifies = Ui.Field<ListView>(form, "listViewNotify");
 
-                Ui.Call(form, "OpenIssueListViewItem", issues.Items[0]);
+                Ui.WithoutDialog(() => Ui.Call(form, "OpenIssueListViewItem", issues.Items[0]));
 
                 Assert.Equal(new[] { standIn.Url + "/pts/viewproblem.aspx?problem=7" }, standIn.OpenedUrls(1));
                 Assert.Equal(Color.FromArgb(192, 192, 192), issues.Items[0].ForeColor);

@@ -31,7 +31,7 @@ namespace TrackerConnector.Tests
             using (StandIn standIn = new StandIn())
             using (FormConfig form = new FormConfig(standIn.Url + "/", "wang", "pw1", false, false, false, false, ""))
             {
-                Ui.Call(form, "btnOK_Click", form, EventArgs.Empty);
+                Ui.WithoutDialog(() => Ui.Call(form, "btnOK_Click", form, EventArgs.Empty));
                 Assert.Equal(DialogResult.OK, form.DialogResult);
                 Assert.Equal(standIn.Url, form.URL);
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -101,6 +102,29 @@ namespace TrackerConnector.Tests
         public static object Call(object target, string name, params object[] args)
         {
             return target.GetType().GetMethod(name, Private).Invoke(target, args);
+        }
+
+        /// <summary>
+        /// 运行 action；其间弹出的模态窗口（消息框、设置窗口）几秒后被关闭，
+        /// 测试因此失败，而不是一直等人点击
+        /// </summary>
+        public static void WithoutDialog(Action action)
+        {
+            string shown = null;
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 3000 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                    {
+                        shown = form.GetType().Name;
+                        form.Close();
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            Assert.Null(shown);
         }
 
         public static void PumpUntil(Func<bool> done)
