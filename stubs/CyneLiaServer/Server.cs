@@ -73,10 +73,7 @@ namespace CyneLiaServer
                 request.Load(context.Request.InputStream);
                 XmlElement call = (XmlElement)request.GetElementsByTagName("Body", SoapNs)[0].SelectSingleNode("*");
                 method = call.LocalName;
-                lock (this)
-                {
-                    result = this.Call(method, call);
-                }
+                result = this.Call(method, call);
             }
             catch (Exception ex)
             {
