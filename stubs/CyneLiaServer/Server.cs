@@ -62,7 +62,8 @@ namespace CyneLiaServer
         private void Serve(HttpListenerContext context)
         {
             string method = null;
-            object result;
+            string fault = null;
+            object result = null;
             try
             {
                 if (!context.Request.Url.AbsolutePath.EndsWith("/api/connector.asmx", StringComparison.OrdinalIgnoreCase))
@@ -77,8 +78,7 @@ namespace CyneLiaServer
             }
             catch (Exception ex)
             {
-                method = null;
-                result = ex.Message;
+                fault = ex.Message;
                 context.Response.StatusCode = 500;
             }
 
@@ -87,11 +87,11 @@ namespace CyneLiaServer
             {
                 writer.WriteStartElement("soap", "Envelope", SoapNs);
                 writer.WriteStartElement("soap", "Body", SoapNs);
-                if (method == null)
+                if (fault != null)
                 {
                     writer.WriteStartElement("soap", "Fault", SoapNs);
                     writer.WriteElementString("faultcode", "soap:Server");
-                    writer.WriteElementString("faultstring", (string)result);
+                    writer.WriteElementString("faultstring", fault);
                     writer.WriteEndElement();
                 }
                 else
