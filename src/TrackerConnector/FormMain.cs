@@ -90,6 +90,7 @@ namespace TrackerConnector
                 return;
             }
 
+            this.notifyIcon1.Visible = false;
             this._client.Stop();
         }
 

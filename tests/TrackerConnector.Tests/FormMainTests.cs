@@ -155,5 +155,18 @@ namespace TrackerConnector.Tests
                 Exit(form);
             }
         }
+
+        [Fact]
+        public void EndingTheProgramTakesTheTrayIconOff()
+        {
+            using (StandIn standIn = new StandIn())
+            {
+                FormMain form = Start(standIn, false);
+
+                Ui.Call(form, "FormMain_FormClosing", form, new FormClosingEventArgs(CloseReason.ApplicationExitCall, false));
+                Assert.False(Ui.Field<NotifyIcon>(form, "notifyIcon1").Visible);
+                form.Dispose();
+            }
+        }
     }
 }
