@@ -40,14 +40,15 @@ namespace TrackerConnector
         /// </summary>
         public void Run()
         {
-            _stopEvent.Reset();
+            // 每次启动用新的停止信号，之前停止的线程不会因此继续运行
+            ManualResetEvent stopEvent = _stopEvent = new ManualResetEvent(false);
             Thread thread = new Thread(delegate()
             {
                 do
                 {
                     this.Refresh();
                 }
-                while (!_stopEvent.WaitOne(Interval));
+                while (!stopEvent.WaitOne(Interval));
             });
             thread.IsBackground = true;
             thread.Start();

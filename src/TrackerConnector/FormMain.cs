@@ -63,6 +63,7 @@ namespace TrackerConnector
                 {
                     // 用户取消了配置，该程序应该无工作可做...咯，退出得了。
                     Application.Exit();
+                    return;
                 }
             }
 

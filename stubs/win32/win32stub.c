@@ -193,6 +193,11 @@ void *CreateCompatibleDC(void *hdc)
     return new_dc(DefaultRootWindow(get_display()));
 }
 
+int DeleteDC(void *hdc)
+{
+    return ReleaseDC(0, hdc);
+}
+
 void *CreateCompatibleBitmap(void *hdc, int width, int height)
 {
     void *bitmap = NULL;

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 
 namespace TrackerConnector.Tests
@@ -39,6 +41,33 @@ namespace TrackerConnector.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
                 File.WriteAllText(file, "<Config><URL>http://x</URL></Config>");
                 Assert.False(new Config().Load());
+            }
+        }
+
+        [Fact]
+        public void OpeningTheSettingsShowsTheAutoStartEntryWithoutRewritingIt()
+        {
+            using (RegistryKey run = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run"))
+            {
+                run.SetValue("TrackerConnector", "/opt/old/TrackerConnector.exe");
+                try
+                {
+                    Ui.WithoutDialog(() =>
+                    {
+                        using (FormConfig form = new FormConfig("", "", "", false, false, false, false, ""))
+                        {
+                            Assert.True(Ui.Field<CheckBox>(form, "chkAutoStart").Checked);
+                            Assert.Equal("/opt/old/TrackerConnector.exe", run.GetValue("TrackerConnector"));
+
+                            Ui.Field<CheckBox>(form, "chkAutoStart").Checked = false;
+                            Assert.Null(run.GetValue("TrackerConnector"));
+                        }
+                    });
+                }
+                finally
+                {
+                    run.DeleteValue("TrackerConnector", false);
+                }
             }
         }
     }

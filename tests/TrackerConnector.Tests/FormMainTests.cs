@@ -61,6 +61,28 @@ namespace TrackerConnector.Tests
         }
 
         [Fact]
+        public void CancellingTheFirstSettingsStartsNoPolling()
+        {
+            using (StandIn standIn = new StandIn())
+            using (FormMain form = new FormMain())
+            using (Timer timer = new Timer { Interval = 1000 })
+            {
+                // 没有保存的配置：弹出设置窗口，用户取消
+                timer.Tick += delegate
+                {
+                    foreach (FormConfig dialog in Application.OpenForms.OfType<FormConfig>().ToArray())
+                    {
+                        dialog.Close();
+                    }
+                };
+                timer.Start();
+                Ui.Call(form, "FormMain_Load", form, EventArgs.Empty);
+
+                Assert.Null(Ui.Field<ClientEventHandler>(Ui.Field<Client>(form, "_client"), "ClientStatusChanged"));
+            }
+        }
+
+        [Fact]
         public void StartOpensMyIssuesWhenSetTo()
         {
             using (StandIn standIn = new StandIn())

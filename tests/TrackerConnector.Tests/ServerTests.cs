@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -70,6 +71,35 @@ namespace TrackerConnector.Tests
                 Assert.Single(notifies);
                 Assert.Equal(2, statusChanges);
                 Assert.True(client.GetStatus().LastOperationSuccess);
+            }
+        }
+
+        [Fact]
+        public void RunAfterStopLeavesOnlyTheNewPollerRunning()
+        {
+            using (StandIn standIn = new StandIn())
+            using (ManualResetEvent restarted = new ManualResetEvent(false))
+            {
+                Client client = new Client();
+                client.SetApiParams(standIn.Url, "wang", "pw1");
+                Thread first = null;
+                client.ClientStatusChanged += delegate
+                {
+                    // 第一个线程还在更新时停止并重新启动
+                    if (first == null)
+                    {
+                        first = Thread.CurrentThread;
+                        client.Stop();
+                        client.Run();
+                        restarted.Set();
+                    }
+                };
+
+                client.Run();
+
+                Assert.True(restarted.WaitOne(10000));
+                Assert.True(first.Join(5000));
+                client.Stop();
             }
         }
 

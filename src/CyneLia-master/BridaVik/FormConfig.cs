@@ -238,7 +238,9 @@ namespace TrackerConnector
             txtUrl.Text = url;
             txtLoginName.Text = loginname;
             txtPassword.Text = password;
+            chkAutoStart.CheckedChanged -= new EventHandler(this.chkAutoStart_CheckedChanged);
             chkAutoStart.Checked = IsAutoStart();
+            chkAutoStart.CheckedChanged += new EventHandler(this.chkAutoStart_CheckedChanged);
             chkOpenMyIssue.Checked = openMyIssues;
             chkAlertWhenHaveIssue.Checked = alertWhenHaveIssue;
             chkAlertWhenHaveNotification.Checked = alertWhenHaveNotification;
@@ -251,11 +253,13 @@ namespace TrackerConnector
             try
             {
                 RegistryKey localKey = Registry.LocalMachine;
-                RegistryKey run = localKey.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run");
-                if (run.GetValue("TrackerConnector") != null)
-                    return true;
-                else
-                    return false;
+                using (RegistryKey run = localKey.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run"))
+                {
+                    if (run.GetValue("TrackerConnector") != null)
+                        return true;
+                    else
+                        return false;
+                }
             }
             catch
             {
@@ -275,7 +279,7 @@ namespace TrackerConnector
                     try
                     {
                         run.SetValue(name, path);
-                        localKey.Close();
+                        run.Close();
                     }
                     catch (Exception e)
                     {
@@ -287,7 +291,7 @@ namespace TrackerConnector
                     try
                     {
                         run.DeleteValue(name);
-                        localKey.Close();
+                        run.Close();
                     }
                     catch (Exception) { }
 

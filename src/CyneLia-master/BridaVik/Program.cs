@@ -18,6 +18,7 @@ namespace TrackerConnector
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
                 Application.Run(new FormMain());
+                GC.KeepAlive(mutex);
             }
             else
             {

@@ -251,7 +251,7 @@ namespace TrackerConnector
         {
             Rectangle smallRect = new Rectangle();
             smallRect.Width = smallRect.Height = SMALLRECTANGLE_SIZE;
-            for (int i = 0; i < points.Length; i++)
+            for (int i = 1; i < points.Length; i++)
             {
                 smallRect.Location = new Point(points[i].X - 3, points[i].Y - 3);
                 g.FillRectangle(Brushes.Green, smallRect);

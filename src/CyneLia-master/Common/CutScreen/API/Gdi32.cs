@@ -60,5 +60,10 @@ namespace CutScreen.API
             string lpszOutput,  // not used; should be NULL    
             IntPtr lpInitData   // optional printer data     
          );
+
+        [DllImport("gdi32.dll")]
+        public static extern bool DeleteDC(
+            IntPtr hdc // handle to DC
+            );
     }
 }

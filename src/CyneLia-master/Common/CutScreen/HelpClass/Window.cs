@@ -102,6 +102,7 @@ namespace CutScreen.HelpClass
                 Rectangle r = new Rectangle(0, 0, rect.Right - rect.Left, rect.Bottom - rect.Top);
                 g.FillRectangle(b, r);
                 b.Dispose();
+                g.Dispose();
 
                 User32.ReleaseDC(handle, hDc);
                 return true;
@@ -140,11 +141,14 @@ namespace CutScreen.HelpClass
             IntPtr dtc = Gdi32.CreateDC("DISPLAY", null, null, IntPtr.Zero);//创建DC
             IntPtr memdtc = Gdi32.CreateCompatibleDC(dtc);//创建一个与指定设备兼容的内存设备上下文环境（DC）
             IntPtr hBmp = Gdi32.CreateCompatibleBitmap(dtc, width, height);
-            Gdi32.SelectObject(memdtc, hBmp);
+            IntPtr oldBmp = Gdi32.SelectObject(memdtc, hBmp);
             Gdi32.BitBlt(memdtc, destStartX, destStartY, width, height, hDc, srcStartX, srcStartY, Common.SRCCOPY);
+            Gdi32.SelectObject(memdtc, oldBmp);
             Bitmap bmp = Image.FromHbitmap(hBmp);
             Gdi32.DeleteObject(hBmp);
-            User32.ReleaseDC(sourceHandle, memdtc);
+            Gdi32.DeleteDC(memdtc);
+            Gdi32.DeleteDC(dtc);
+            User32.ReleaseDC(sourceHandle, hDc);
             return bmp;
         }
 
