@@ -12,8 +12,8 @@ namespace TrackerConnector
         static void Main()
         {
             System.Threading.Mutex mutex = new System.Threading.Mutex(false, "TrackerConnector");
-            bool flag = !mutex.WaitOne(0, false);
-            if (!flag)
+            bool alreadyStarted = !mutex.WaitOne(0, false);
+            if (!alreadyStarted)
             {
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
