@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using System.Threading;
-using System.Collections;
 
 using Microsoft.Win32;
 
@@ -815,8 +814,7 @@ namespace TrackerConnector
 
             if (item.IsProblemNotify)
             {
-                OpenIssue(Convert.ToInt32(((NotifyItem)
-                    listViewNotify.SelectedItems[0].Tag).ProblemID));
+                OpenIssue(Convert.ToInt32(item.ProblemID));
             }
             else
             {
