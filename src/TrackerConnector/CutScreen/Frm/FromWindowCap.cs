@@ -104,7 +104,7 @@ namespace CutScreen.Frm
                 return;
             }
 
-            IntPtr handle = Window.GetWindowHandleFormCurPosition(Control.MousePosition);
+            IntPtr handle = Window.GetWindowHandleFromCurPosition(Control.MousePosition);
             Control control = Control.FromChildHandle(handle);
             if (control != null && control.FindForm() == this)
             {

@@ -115,7 +115,7 @@ namespace CutScreen.HelpClass
         /// </summary>
         /// <param name="curPoint"></param>
         /// <returns></returns>
-        public static IntPtr GetWindowHandleFormCurPosition(Point curPoint)
+        public static IntPtr GetWindowHandleFromCurPosition(Point curPoint)
         {
             Common.POINT point;
             point.x = curPoint.X;
