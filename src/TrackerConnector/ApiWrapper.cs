@@ -43,14 +43,12 @@ namespace TrackerConnector
                     throw new Exception("账号或密码错误！");
 
                 String[] strs = str.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
-                int index = 0;
                 foreach (String s in strs)
                 {
                     NotifyItem item = new NotifyItem();
                     if (item.Parse(s))
                     {
                         list.Add(item);
-                        index++;
                     }
                 }
             }
