@@ -52,7 +52,7 @@ namespace TrackerConnector
             set;
         }
 
-        protected long EventTimeTicket
+        protected long EventTimeTicks
         {
             get;
             set;
@@ -102,7 +102,7 @@ namespace TrackerConnector
         {
             get
             {
-                return new DateTime(EventTimeTicket);
+                return new DateTime(EventTimeTicks);
             }
         }
 
@@ -135,7 +135,7 @@ namespace TrackerConnector
 
                 this.SenderName = tokens[7];
 
-                this.EventTimeTicket = long.Parse(tokens[8]);
+                this.EventTimeTicks = long.Parse(tokens[8]);
 
                 if (tokens.Length > 9)
                 {
