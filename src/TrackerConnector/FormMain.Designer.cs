@@ -44,8 +44,8 @@ namespace TrackerConnector
             this.headerCode = new System.Windows.Forms.ColumnHeader();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
-            this.headerUpdate = new System.Windows.Forms.ColumnHeader();
             this.headerUpdateUser = new System.Windows.Forms.ColumnHeader();
+            this.headerUpdate = new System.Windows.Forms.ColumnHeader();
             this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader4 = new System.Windows.Forms.ColumnHeader();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
@@ -275,8 +275,8 @@ namespace TrackerConnector
             this.headerCode,
             this.columnHeader1,
             this.columnHeader2,
-            this.headerUpdate,
             this.headerUpdateUser,
+            this.headerUpdate,
             this.columnHeader3,
             this.columnHeader4});
             this.listViewMyIssues.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -310,14 +310,14 @@ namespace TrackerConnector
             this.columnHeader2.Text = "状态";
             this.columnHeader2.Width = 70;
             // 
-            // headerUpdate
-            // 
-            this.headerUpdate.Text = "最后更新人";
-            this.headerUpdate.Width = 73;
-            // 
             // headerUpdateUser
             // 
-            this.headerUpdateUser.Text = "更新时间";
+            this.headerUpdateUser.Text = "最后更新人";
+            this.headerUpdateUser.Width = 73;
+            // 
+            // headerUpdate
+            // 
+            this.headerUpdate.Text = "更新时间";
             // 
             // columnHeader3
             // 
@@ -663,7 +663,7 @@ namespace TrackerConnector
         private System.Windows.Forms.ColumnHeader headerCode;
         private System.Windows.Forms.ColumnHeader columnHeader1;
         private System.Windows.Forms.ColumnHeader columnHeader2;
-        private System.Windows.Forms.ColumnHeader headerUpdate;
+        private System.Windows.Forms.ColumnHeader headerUpdateUser;
         private System.Windows.Forms.ToolStripButton toolStripButtonHelp;
         private System.Windows.Forms.ToolStripButton toolStripButtonCyneLia;
         private System.Windows.Forms.ToolStripButton toolStripButtonAddIssue;
@@ -674,7 +674,7 @@ namespace TrackerConnector
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
         private System.Windows.Forms.StatusStrip statusStrip1;
         private System.Windows.Forms.ToolStripStatusLabel statusLabel1;
-        private System.Windows.Forms.ColumnHeader headerUpdateUser;
+        private System.Windows.Forms.ColumnHeader headerUpdate;
         private System.Windows.Forms.ColumnHeader columnHeader3;
         private System.Windows.Forms.ColumnHeader columnHeader4;
         private System.Windows.Forms.NotifyIcon notifyIcon1;
